@@ -1,11 +1,14 @@
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
 using System.IO;
 using System.Reflection;
 using System.Threading;
 using System.Windows;
 using System.Xml.Serialization;
 using BrivaNix.HelpFunc;
+using BrivaNix.Properties;
+using Microsoft.Win32;
 
 namespace BrivaNix
 {
@@ -81,6 +84,49 @@ namespace BrivaNix
         public void UpdateQBoostValueBySocket(int value)
         {
             this.Dispatcher.Invoke(new Action(delegate { QBoostText.Text = value.ToString(); }));
+        }
+
+        private void Upload_Click(object sender, RoutedEventArgs e)
+        {
+            OpenFileDialog dlg = new OpenFileDialog();
+            dlg.Multiselect = true;
+            if (dlg.ShowDialog(this) != true)
+                return;
+            ObservableCollection<FilesObj> files = new ObservableCollection<FilesObj>();
+            foreach (string name in dlg.FileNames)
+            {
+                FilesObj f = new FilesObj();
+                f.sel = true;
+                f.FileName = Path.GetFileName(name);
+                f.FilePath = Path.GetDirectoryName(name);
+                files.Add(f);
+            }
+            new DataTrans(true, files, target, AccountBox.Text, (string)CategoryBox.SelectedItem).ShowDialog();
+        }
+
+        private void Download_Click(object sender, RoutedEventArgs e)
+        {
+            ObservableCollection<FilesObj> files = new ObservableCollection<FilesObj>();
+            foreach (string name in RemoteFilesBox.Text.Split(new char[] { '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries))
+            {
+                FilesObj f = new FilesObj();
+                f.sel = true;
+                f.FileName = name;
+                f.FullCmd = "http://" + target.IPAddr + ":" + target.HttpPort + "//" + name;
+                files.Add(f);
+            }
+            new DataTrans(false, files, target, AccountBox.Text, (string)CategoryBox.SelectedItem).ShowDialog();
+        }
+
+        private void Contact_Click(object sender, RoutedEventArgs e)
+        {
+            ContactInfo contact = new ContactInfo();
+            contact.name = ContactNameBox.Text;
+            foreach (string number in ContactNumbersBox.Text.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
+                contact.number.Add(number.Trim());
+            DisplayContact dc = new DisplayContact();
+            dc.SetInfo(contact, Settings.Default.Color);
+            dc.ShowDialog();
         }
     }
 }
